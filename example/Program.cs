@@ -1,11 +1,9 @@
 using UnityEngine;
 
-(string Name, int Amount)[] pools = args.Where(arg => arg != "--keep-active")
-    .Select(arg => arg.Split(':')).Select(pair => (pair[0], int.Parse(pair[1]))).ToArray();
+(string Name, int Amount)[] pools = args.Select(arg => arg.Split(':')).Select(pair => (pair[0], int.Parse(pair[1]))).ToArray();
 pools = pools.Length > 0 ? pools : [("Bullet", 2), ("Spark", 1)];
-Undying.GameObjectPooler pooler = Engine.Start(!args.Contains("--keep-active"), pools);
+Undying.GameObjectPooler pooler = Engine.Start(true, pools);
 Step("Awake");
-GameObject held = null;
 foreach ((string name, int amount) in pools)
 {
     GameObject[] taken = new GameObject[amount + 1];
@@ -14,10 +12,8 @@ foreach ((string name, int amount) in pools)
         Step($"GetPooledObject({name}) gave {Describe(taken[i] = pooler.GetPooledObject(name))}");
     }
     Step($"ReturnToPool({taken[0].name}, {name}) gave {pooler.ReturnToPool(taken[0], name)}");
-    Step($"GetPooledObject({name}) gave {Describe(held = pooler.GetPooledObject(name))}");
+    Step($"GetPooledObject({name}) gave {Describe(pooler.GetPooledObject(name))}");
 }
-Step($"GetPooledObject(Missing) gave {Describe(pooler.GetPooledObject("Missing"))}");
-Step($"ReturnToPool({held.name}, Missing) gave {pooler.ReturnToPool(held, "Missing")}");
 
 void Step(string line)
 {
