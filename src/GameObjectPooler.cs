@@ -96,6 +96,10 @@ namespace Undying
                 {
                     GameObject pooledObject = queue.Dequeue();
                     pooledObject.name = poolName;
+                    if (autoActiveDeacitve)
+                    {
+                        pooledObject.SetActive(true);
+                    }
                     return pooledObject;
                 }
             }
@@ -104,6 +108,10 @@ namespace Undying
             if (extraPoolObject != null)
             {
                 extraPoolObject.name = poolName;
+                if (autoActiveDeacitve)
+                {
+                    extraPoolObject.SetActive(true);
+                }
                 return extraPoolObject;
             }
 

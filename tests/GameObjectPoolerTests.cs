@@ -27,7 +27,7 @@ public class GameObjectPoolerTests
         Assert.Same(queued, pooler.GetPooledObject("Bullet"));
         GameObject extra = pooler.GetPooledObject("Bullet");
         Assert.NotSame(queued, extra);
-        Assert.Equal(("Bullet", "Bullet", false), (queued.name, extra.name, extra.activeSelf));
+        Assert.Equal(("Bullet", "Bullet", true, true), (queued.name, extra.name, queued.activeSelf, extra.activeSelf));
         Assert.Same(Holder, extra.transform.parent);
     }
 
@@ -35,7 +35,6 @@ public class GameObjectPoolerTests
     public void ReturnToPoolDeactivatesAndRequeuesUnderTheHolder()
     {
         GameObject taken = pooler.GetPooledObject("Bullet");
-        taken.SetActive(true);
         taken.transform.SetParent(null, false);
         Assert.True(pooler.ReturnToPool(taken, "Bullet"));
         Assert.Equal(("Bullet (Inactive)", false), (taken.name, taken.activeSelf));
